@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Every time the gift becomes active, its idle animation restarts from the first frame.
+/// </summary>
+public class BoxGift : MonoBehaviour
+{
+	public Animator anim;
+
+	void OnEnable()
+	{
+		anim.Play("free_gift_idle", -1, 0f);
+	}
+	
+	public void Deactivate()
+	{
+		FreeGift.current.Deactivate();
+	}
+}
