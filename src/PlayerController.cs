@@ -1,0 +1,112 @@
+using UnityEngine;
+
+/// <summary>
+/// The runner: it moves forward along z while a run or the tutorial is on, and changes between
+/// three lanes.
+/// </summary>
+public class PlayerController : MonoBehaviour
+{
+    public static PlayerController current;
+
+    public float speed = 10f;
+    public float rushSpeed = 25f;
+    public float rushTime = 3f;
+    public float laneWidth = 3f;
+    /// <summary>
+    /// How far one drag step moves the player sideways.
+    /// </summary>
+    public float dragStep = 0.2f;
+
+    int lane;
+    float currentSpeed;
+    float startX;
+
+    void Awake()
+    {
+        current = this;
+        currentSpeed = speed;
+    }
+
+    void Update()
+    {
+        GameManager.GameMenu menu = GameManager.current.GetCurrentGameMenu();
+        if (menu == GameManager.GameMenu.Run || menu == GameManager.GameMenu.Tutorial)
+        {
+            transform.position += Vector3.forward * currentSpeed * Time.deltaTime;
+        }
+    }
+
+    public void PlayerMoveLeft()
+    {
+        if (lane > -1)
+        {
+            lane--;
+            SetX(lane * laneWidth);
+        }
+    }
+
+    public void PlayerMoveRight()
+    {
+        if (lane < 1)
+        {
+            lane++;
+            SetX(lane * laneWidth);
+        }
+    }
+
+    public void TutorialMove(bool left)
+    {
+        if (left)
+        {
+            PlayerMoveLeft();
+        }
+        else
+        {
+            PlayerMoveRight();
+        }
+    }
+
+    public void MovePlayerXStart()
+    {
+        startX = transform.position.x;
+    }
+
+    public void MovePlayerXPosition(bool right)
+    {
+        SetX(transform.position.x + (right ? dragStep : -dragStep));
+    }
+
+    public void SetPlayerToStartXPosition()
+    {
+        SetX(startX);
+    }
+
+    void SetX(float x)
+    {
+        Vector3 p = transform.position;
+        p.x = x;
+        transform.position = p;
+    }
+
+    public float GetPlayerZPosition()
+    {
+        return transform.position.z;
+    }
+
+    /// <summary>
+    /// For rushTime seconds the player runs faster and is tagged "PlayerRush".
+    /// </summary>
+    public void ActivateRush()
+    {
+        gameObject.tag = "PlayerRush";
+        currentSpeed = rushSpeed;
+        CancelInvoke();
+        Invoke("StopRush", rushTime);
+    }
+
+    void StopRush()
+    {
+        gameObject.tag = "Player";
+        currentSpeed = speed;
+    }
+}
