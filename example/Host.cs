@@ -132,15 +132,22 @@ public static class Host
          || (args.Length < ps.Length && ps.Skip(args.Length).All(p => p.HasDefaultValue)))
         && ps.All(p => p.ParameterType.IsPrimitive || p.ParameterType.IsEnum || p.ParameterType == typeof(string));
 
-    /// <summary>The active objects as an indented tree, each Text's text and each Button's state.</summary>
+    /// <summary>The active objects as an indented tree, each Text's text and each Button's state;
+    /// world objects with their position, scaled objects with their scale, cameras with their size.</summary>
     static void Show(Transform t, int depth, TextWriter output)
     {
         if (!t.gameObject.activeInHierarchy) return;
         var text = t.GetComponent<Text>();
         var button = t.GetComponent<Button>();
+        var camera = t.GetComponent<Camera>();
+        var root = t;
+        while (root.parent != null) root = root.parent;
         output.WriteLine(new string(' ', depth * 2) + t.gameObject.name
             + (text != null ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
-            + (button != null ? (button.interactable ? " [button]" : " [button off]") : ""));
+            + (button != null ? (button.interactable ? " [button]" : " [button off]") : "")
+            + (root.gameObject.name != "Canvas" ? " at " + t.position : "")
+            + (t.localScale != Vector3.one ? " scale " + t.localScale : "")
+            + (camera != null ? " size " + camera.orthographicSize.ToString("0.00", CultureInfo.InvariantCulture) + (camera.orthographic ? "" : " perspective") : ""));
         foreach (Transform child in t) Show(child, depth + 1, output);
     }
 }

@@ -162,6 +162,7 @@ public class IAPManager : MonoBehaviour, IStoreListener {
         } else {
             restore = true;
             ShowRestoreWindow();
+            if (IsInitialized()) { m_StoreExtensionProvider.GetExtension<IGooglePlayStoreExtensions>().RestoreTransactions(onRestoreTransactionsFinished); }
         }
     }
 
@@ -347,7 +348,7 @@ public class IAPManager : MonoBehaviour, IStoreListener {
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason) {
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}",
         product.definition.storeSpecificId, failureReason));
-        DestroyMainWin();
+        ShowErrorWindow();
         if (Shop.current != null) { Shop.current.EnableControlAfterPurchase(); }
     }
 

@@ -32,10 +32,12 @@ public abstract class GameTest : IDisposable
         Console.SetOut(log);
     }
 
+    /// <summary>A script's exception, which the engine only logs, fails the test.</summary>
     public void Dispose()
     {
         Console.SetOut(console);
         File.Delete(prefsFile);
+        Assert.Empty(Engine.exceptions);
     }
 
     protected static void Start(SystemLanguage language = SystemLanguage.English) => Host.Start(language);

@@ -50,7 +50,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and every engine state, as a new start of the program.</summary>
         public static void Reset()
         {
-            foreach (var go in sceneObjects) MarkDestroyed(go);
+            foreach (var go in sceneObjects.ToList()) MarkDestroyed(go);
             sceneObjects.Clear();
             invokes.Clear();
             coroutines.Clear();
@@ -309,14 +309,7 @@ namespace UnityEngine
             nextFrame.Clear();
             foreach (var a in actions) a();
 
-            for (int guard = 0; guard < 100 && pendingStart.Any(b => b.isOn); guard++)
-                foreach (var b in pendingStart.Where(b => b.isOn).ToList())
-                {
-                    pendingStart.Remove(b);
-                    if (b.destroyed || b.started) continue;
-                    b.started = true;
-                    Call(b, "Start");
-                }
+            StartNew();
 
             foreach (var b in Running().ToList()) if (b.isOn) Call(b, "Update");
 
@@ -345,6 +338,20 @@ namespace UnityEngine
                 foreach (var o in list) DestroyNow(o);
             }
             Input.EndFrame();
+            // What appeared during the frame starts before anything else can reach it.
+            StartNew();
+        }
+
+        static void StartNew()
+        {
+            for (int guard = 0; guard < 100 && pendingStart.Any(b => b.isOn); guard++)
+                foreach (var b in pendingStart.Where(b => b.isOn).ToList())
+                {
+                    pendingStart.Remove(b);
+                    if (b.destroyed || b.started) continue;
+                    b.started = true;
+                    Call(b, "Start");
+                }
         }
 
         public static void Frames(int count)
