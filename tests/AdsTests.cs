@@ -1,0 +1,34 @@
+using Heyzap;
+using UnityEngine;
+using Xunit;
+
+public class AdsTests : GameTest
+{
+    [Fact]
+    public void RewardedVideoPaysThirtyCoinsWhenItsDialogCloses()
+    {
+        StartAtMenu();
+        Run("call 0Video(Clone) Push");
+        Assert.Null(Engine.Find("0Video(Clone)"));
+        Assert.Equal("Thanks for watching! \n You’ve been \n rewarded 30 coins!", Text("RewardedVideo(Clone)/_text"));
+        Assert.Equal(0, Storage.GetMoneyBalance());
+        Run("key Escape");
+        Assert.Equal(30, Storage.GetMoneyBalance());
+        Assert.Null(Engine.Find("RewardedVideo(Clone)"));
+        Assert.Contains("DDNA: event videoRewardAwarded {itemName: Coins, rewardName: COINS, rewardedCoinsAmount: 30, thumbUserDaysInGame: 1", log.ToString());
+        Assert.Same(Engine.Find("GameOver/Play"), GuiManager.current.GetEventSystem().currentSelectedGameObject);
+        Assert.True(AdsManager.current.EventRewardedVideoAvalible());
+    }
+
+    [Fact]
+    public void BannerAndInterstitialShow()
+    {
+        StartAtMenu();
+        Run("call HeyzapManager HZShowBanner");
+        Assert.True(HZBannerAd.IsShown);
+        Run("call HeyzapManager HZBannerHide");
+        Assert.False(HZBannerAd.IsShown);
+        Run("call HeyzapManager HZInterstitialAdShow");
+        Assert.True(HZInterstitialAd.IsShown);
+    }
+}
