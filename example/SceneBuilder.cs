@@ -38,7 +38,7 @@ public static class SceneBuilder
 
     public static void Build()
     {
-        var cam = Obj("Main Camera");
+        var cam = Obj("MainCamera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>().orthographicSize = 11.8f;
         cam.transform.position = new Vector3(4, 20, -10);
