@@ -206,11 +206,11 @@ namespace UnityEngine.Purchasing
 
         public T GetExtension<T>() where T : IStoreExtension => (T)(object)this;
 
-        public void RestoreTransactions(Action<bool> callback)
+        public void RestoreTransactions(Action<bool> callback) => Engine.NextFrame(() =>
         {
             foreach (var p in products.list.Where(p => owned.Contains(p.definition.id))) Deliver(p);
             callback(true);
-        }
+        });
     }
 }
 

@@ -60,4 +60,18 @@ public class BackKeyTests : GameTest
         Run("key Escape");
         Assert.Null(Engine.Find("WExitGame(Clone)"));
     }
+
+    [Fact]
+    public void MenuStackNeverDropsMain()
+    {
+        StartAtMenu();
+        var game = GameManager.current;
+        game.AddLastGameMenu(GameManager.GameMenu.Shop);
+        game.AddLastGameMenu(GameManager.GameMenu.PrizeMachine);
+        Assert.Equal(GameManager.GameMenu.PrizeMachine, game.GetCurrentGameMenu());
+        Assert.Equal(GameManager.GameMenu.Shop, game.GetLastGameMenu());
+        Assert.Equal(GameManager.GameMenu.Main, game.GetLastGameMenu());
+        Assert.Equal(GameManager.GameMenu.Main, game.GetLastGameMenu());
+        Assert.Equal(GameManager.GameMenu.Main, game.GetCurrentGameMenu());
+    }
 }
