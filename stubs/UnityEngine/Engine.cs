@@ -249,13 +249,6 @@ namespace UnityEngine
 
         internal static Object Instantiate(Object original)
         {
-            if (original is ScriptableObject so)
-            {
-                var copy = (ScriptableObject)Activator.CreateInstance(so.GetType());
-                Serializer.CopyFields(so, copy, new Dictionary<Object, Object>());
-                copy.name = so.name + "(Clone)";
-                return copy;
-            }
             var source = (GameObject)original;
             var map = new Dictionary<Object, Object>();
             var root = CloneObject(source, map);

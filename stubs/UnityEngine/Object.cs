@@ -59,8 +59,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, !Engine.makingAsset) { }
 
-        public GameObject() : this("New Game Object") { }
-
         internal GameObject(string name, bool inScene)
         {
             this.name = name;
@@ -211,8 +209,6 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle) => rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
-
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
