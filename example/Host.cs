@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -61,7 +62,7 @@ public static class Host
                 Engine.Frame();
                 break;
             case "call":
-                Call(Required(Arg(1)), Arg(2), line.Trim(), words.Skip(3).ToArray());
+                Call(Required(Arg(1)), Arg(2), line, words.Skip(3).ToArray());
                 Engine.Frame();
                 break;
             case "show":
@@ -108,7 +109,7 @@ public static class Host
             for (int i = 0; i < ps.Length; i++)
             {
                 if (i == ps.Length - 1 && ps[i].ParameterType == typeof(string) && args.Length > ps.Length)
-                    values[i] = line.Substring(line.IndexOf(args[i], line.IndexOf(method, StringComparison.Ordinal) + method.Length, StringComparison.Ordinal));
+                    values[i] = Regex.Match(line, @"^\s*(?:\S+\s+){" + (3 + i) + @"}(.*)$").Groups[1].Value.TrimEnd();
                 else if (i >= args.Length) values[i] = ps[i].DefaultValue;
                 else values[i] = ps[i].ParameterType.IsEnum ? Enum.Parse(ps[i].ParameterType, args[i], true)
                     : Convert.ChangeType(args[i], ps[i].ParameterType, CultureInfo.InvariantCulture);

@@ -206,11 +206,13 @@ namespace UnityEngine.Purchasing
 
         public T GetExtension<T>() where T : IStoreExtension => (T)(object)this;
 
-        public void RestoreTransactions(Action<bool> callback) => Engine.NextFrame(() =>
+        /// <summary>The store's own dialog shows for a frame; then the owned products come back and
+        /// the answer is true.</summary>
+        public void RestoreTransactions(Action<bool> callback) => Engine.NextFrame(() => Engine.NextFrame(() =>
         {
             foreach (var p in products.list.Where(p => owned.Contains(p.definition.id))) Deliver(p);
             callback(true);
-        });
+        }));
     }
 }
 

@@ -104,6 +104,9 @@ public class ShopTests : GameTest
         PlayerPrefs.DeleteKey("item.com.dorverel.zcmc.noads");
 
         Run("call IAPManager RestoreMyPurchase");
+        Assert.Equal("Connecting to \nGoogle Play.\n Please wait.", Text("IAPRestore(Clone)/_text"));
+        Assert.False(Storage.IfItemPurchased("com.dorverel.zcmc.noads"));
+        Run("frames 1");
         Assert.True(Storage.IfItemPurchased("com.dorverel.zcmc.noads"));
         Assert.True(BonusShop.current.GetIfPurchased(4));
         Assert.Null(Engine.Find("IAPRestore(Clone)"));
