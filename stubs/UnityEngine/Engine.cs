@@ -397,7 +397,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static IEnumerable<GameObject> Roots() => sceneObjects.Where(g => g.transform.parent == null);
     }
 }
