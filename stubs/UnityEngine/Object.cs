@@ -202,10 +202,6 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value);
         }
 
-        public int childCount => children.Count;
-
-        public Transform GetChild(int index) => children[index];
-
         public void Rotate(float xAngle, float yAngle, float zAngle) => rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
