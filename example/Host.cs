@@ -62,7 +62,8 @@ public static class Host
                 Engine.Frame();
                 break;
             case "call":
-                Call(Required(Arg(1)), Arg(2), line, words.Skip(3).ToArray());
+                var result = Call(Required(Arg(1)), Arg(2), line, words.Skip(3).ToArray());
+                if (result != null) output.WriteLine(result);
                 Engine.Frame();
                 break;
             case "show":
@@ -95,10 +96,12 @@ public static class Host
     }
 
     /// <summary>A button's or an animation event's call: the first behaviour of the object that has
-    /// the method, else the object itself (SetActive). A last text parameter takes the rest of the line.</summary>
-    static void Call(GameObject target, string method, string line, string[] args)
+    /// the method, else its button's click (Invoke), else the object itself (SetActive). A last text
+    /// parameter takes the rest of the line. Returns what the method returns.</summary>
+    static object Call(GameObject target, string method, string line, string[] args)
     {
-        var candidates = target.GetComponents<MonoBehaviour>().Cast<object>().Append(target);
+        var candidates = target.GetComponents<MonoBehaviour>().Cast<object>()
+            .Append(target.GetComponent<Button>()?.onClick).Where(c => c != null).Append(target);
         foreach (var obj in candidates)
         {
             var m = obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -116,14 +119,14 @@ public static class Host
             }
             try
             {
-                m.Invoke(obj, values);
+                return m.Invoke(obj, values);
             }
             catch (TargetInvocationException e)
             {
                 Engine.exceptions.Add(e.InnerException);
                 Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + method + ")");
+                return null;
             }
-            return;
         }
         throw new ArgumentException("no method " + method + " on " + target.name);
     }
@@ -133,18 +136,22 @@ public static class Host
          || (args.Length < ps.Length && ps.Skip(args.Length).All(p => p.HasDefaultValue)))
         && ps.All(p => p.ParameterType.IsPrimitive || p.ParameterType.IsEnum || p.ParameterType == typeof(string));
 
-    /// <summary>The active objects as an indented tree, each Text's text and each Button's state;
-    /// world objects with their position, scaled objects with their scale, cameras with their size.</summary>
+    /// <summary>The active objects as an indented tree, each Text's text and font, each Image's
+    /// sprite and each Button's state; world objects with their position, scaled objects with their
+    /// scale, cameras with their size.</summary>
     static void Show(Transform t, int depth, TextWriter output)
     {
         if (!t.gameObject.activeInHierarchy) return;
         var text = t.GetComponent<Text>();
+        var image = t.GetComponent<Image>();
         var button = t.GetComponent<Button>();
         var camera = t.GetComponent<Camera>();
         var root = t;
         while (root.parent != null) root = root.parent;
         output.WriteLine(new string(' ', depth * 2) + t.gameObject.name
             + (text != null ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
+            + (text != null && text.font != null ? " font " + text.font.name : "")
+            + (image != null && image.sprite != null ? " sprite " + image.sprite.name : "")
             + (button != null ? (button.interactable ? " [button]" : " [button off]") : "")
             + (root.gameObject.name != "Canvas" ? " at " + t.position : "")
             + (t.localScale != Vector3.one ? " scale " + t.localScale : "")

@@ -189,15 +189,19 @@ public static class SceneBuilder
         BuildShop(canvas, gui);
 
         gui.pauseWindow = Obj("PauseWindow", canvas, false);
+        Btn("Resume", gui.pauseWindow.transform).onClick.AddListener(() => GuiManager.current.Resume());
         var more = gui.additionalWindow;
         more.main = Obj("AdditionalWindow", canvas, false);
         more.credits = Label("Credits", more.main.transform);
         more.version = Label("Version", more.main.transform);
         var over = gui.goMenu;
         over.main = Obj("GameOver", canvas, false);
-        over.play = Btn("Play", over.main.transform).gameObject;
+        var overPlay = Btn("Play", over.main.transform);
+        overPlay.onClick.AddListener(() => GuiManager.current.RestartGame());
+        over.play = overPlay.gameObject;
         over.best_score_text = Label("BestScore", over.main.transform);
-        Obj("NewBest", over.main.transform, false).AddComponent<DisableHiScore>();
+        gui.newBestBadge = Obj("NewBest", over.main.transform, false);
+        gui.newBestBadge.AddComponent<DisableHiScore>();
         gui.eventSystem = eventSystem;
 
         var tutorial = Add<Tutorial>("Tutorial", canvas);

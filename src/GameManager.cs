@@ -24,6 +24,8 @@ public class GameManager : MonoBehaviour
     public int currentLevel;
     public int freePlayerStartEventCounter;
 
+    bool newHiScore;
+
     List<GameMenu> menus = new List<GameMenu> { GameMenu.Main };
 
     void Awake()
@@ -110,9 +112,36 @@ public class GameManager : MonoBehaviour
         if (score > hiScore)
         {
             hiScore = score;
+            newHiScore = true;
             PlayerPrefs.SetInt("hiScore", hiScore);
             PlayerPrefs.Save();
         }
+    }
+
+    public void ResetScore()
+    {
+        score = 0;
+        newHiScore = false;
+    }
+
+    /// <summary>
+    /// A zombie caught the player: the run stops, the camera zooms on the zombie and the game-over
+    /// screen opens, its badge shown when this run set a new best.
+    /// </summary>
+    public void GameOver(Transform enemy)
+    {
+        AddLastGameMenu(GameMenu.GameOver);
+        InputControl.current.blockControl = true;
+        CameraMain.current.ZoomCamera(enemy, enemy.forward);
+        if (DeltaDNAManager.current != null)
+        {
+            DeltaDNAManager.missionFailed();
+        }
+        StartRate.current.CheckRateTimer();
+        freePlayerStartEventCounter++;
+        PlayerPrefs.SetInt("freePlayerStartEventCounter", freePlayerStartEventCounter);
+        PlayerPrefs.Save();
+        GuiManager.current.ShowGameOver(newHiScore);
     }
 
     public void SkipLevel()

@@ -19,6 +19,10 @@ public class GuiManager : MonoBehaviour
     public GameObject pauseWindow;
     public AdditionalWindow additionalWindow;
     public GOMenu goMenu;
+    /// <summary>
+    /// The game-over screen's new best score badge.
+    /// </summary>
+    public GameObject newBestBadge;
     public EventSystem eventSystem;
 
     void Awake()
@@ -80,6 +84,21 @@ public class GuiManager : MonoBehaviour
         pauseWindow.SetActive(true);
     }
 
+    public void Resume()
+    {
+        pauseWindow.SetActive(false);
+        Time.timeScale = 1f;
+        InputControl.current.SetPause(false);
+    }
+
+    public void ShowGameOver(bool newBest)
+    {
+        goMenu.best_score_text.text = GameManager.current.hiScore.ToString();
+        newBestBadge.SetActive(newBest);
+        goMenu.main.SetActive(true);
+        SetSelectedGOPlayElement();
+    }
+
     public void HideAdditionalWindow()
     {
         additionalWindow.main.SetActive(false);
@@ -94,8 +113,12 @@ public class GuiManager : MonoBehaviour
         shop.SetActive(false);
         goMenu.main.SetActive(false);
         Time.timeScale = 1f;
+        GameManager.current.ResetScore();
+        PlayerController.current.ResetPosition();
+        Characters.current.IncRentCount();
 
         CameraMain.current.SetTarget();
+        CameraMain.current.Reset();
         CameraMain.current.CameraStart();
         Destroyer.current.SetTarget();
         InputControl.current.Reset();

@@ -20,11 +20,13 @@ public class PlayerController : MonoBehaviour
     int lane;
     float currentSpeed;
     float startX;
+    Vector3 startPosition;
 
     void Awake()
     {
         current = this;
         currentSpeed = speed;
+        startPosition = transform.position;
     }
 
     void Update()
@@ -34,6 +36,35 @@ public class PlayerController : MonoBehaviour
         {
             transform.position += Vector3.forward * currentSpeed * Time.deltaTime;
         }
+    }
+
+    /// <summary>
+    /// A zombie in a run or the tutorial: a rushing player kills it, else it ends the run.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        GameManager.GameMenu menu = GameManager.current.GetCurrentGameMenu();
+        if (!other.CompareTag("Enemy") || (menu != GameManager.GameMenu.Run && menu != GameManager.GameMenu.Tutorial))
+        {
+            return;
+        }
+        if (gameObject.CompareTag("PlayerRush"))
+        {
+            other.GetComponent<EnemyHealth>().Kill(true);
+        }
+        else
+        {
+            GameManager.current.GameOver(other.transform);
+        }
+    }
+
+    /// <summary>
+    /// A new run starts from the start position, in the middle lane.
+    /// </summary>
+    public void ResetPosition()
+    {
+        lane = 0;
+        transform.position = startPosition;
     }
 
     public void PlayerMoveLeft()

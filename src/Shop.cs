@@ -56,6 +56,7 @@ public class Shop : MonoBehaviour
         Characters.current.PurchaceChar(pos);
         Characters.current.SaveChar(pos);
         PrizeMachine.current.RemoveFromArray(purchaseName);
+        PrizePaid();
     }
 
     /// <summary>
@@ -71,5 +72,16 @@ public class Shop : MonoBehaviour
         {
             Storage.GiveMoney(BonusShop.current.GetBonusRewardValue(pos));
         }
+        PrizePaid();
+    }
+
+    /// <summary>
+    /// The prize machine's Back and Spin buttons and the back key come back for the next spin.
+    /// </summary>
+    void PrizePaid()
+    {
+        PrizeMachine.current.back.SetActive(true);
+        PrizeMachine.current.prizeMachineActivateButton.SetActive(true);
+        AndroidBackButton.blockControl = false;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Heyzap ad SDK, an ad service (not the service): a fetched rewarded video is
-// available until shown, and showing plays it through to the end; banners and interstitials keep
+// Stand-in for the Heyzap ad SDK, an ad service (not the service): a rewarded video fetched online
+// is available until shown, and showing plays it through to the end; banners and interstitials keep
 // a shown flag and write to the log.
 using UnityEngine;
 
@@ -29,7 +29,8 @@ namespace Heyzap
 
         public static void SetDisplayListener(AdDisplayListener listener) => State.listener = listener;
 
-        public static void Fetch() => State.available = true;
+        /// <summary>A video is found only while the internet is reachable.</summary>
+        public static void Fetch() => State.available |= Application.internetReachability != NetworkReachability.NotReachable;
 
         public static bool IsAvailable() => State.available;
 

@@ -1,8 +1,10 @@
 // Stand-in for Unity IAP, a billing service (not the service): it holds the products that the
-// game configures and answers like a store that is never paid. Only a test's own call to
+// game configures, with the prices of the JSON file that STORE_PRICES_FILE names (by product id:
+// text, amount, currency), and answers like a store that is never paid. Only a test's own call to
 // StoreStandIn.PayNextPurchase makes the next purchase go through.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -120,6 +122,8 @@ namespace UnityEngine.Purchasing
         {
             var store = Engine.Service<StoreStandIn>();
             store.listener = listener;
+            var file = Environment.GetEnvironmentVariable("STORE_PRICES_FILE");
+            var prices = !string.IsNullOrEmpty(file) && File.Exists(file) ? JsonDocument.Parse(File.ReadAllText(file)).RootElement : default;
             foreach (var (id, type) in builder.products)
             {
                 var product = new Product();
@@ -127,6 +131,12 @@ namespace UnityEngine.Purchasing
                 product.definition.type = type;
                 product.metadata.localizedTitle = id;
                 product.metadata.localizedDescription = id;
+                if (prices.ValueKind == JsonValueKind.Object && prices.TryGetProperty(id, out var price))
+                {
+                    product.metadata.localizedPriceString = price.GetProperty("text").GetString();
+                    product.metadata.localizedPrice = price.GetProperty("amount").GetDecimal();
+                    product.metadata.isoCurrencyCode = price.GetProperty("currency").GetString();
+                }
                 store.products.list.Add(product);
             }
             Engine.NextFrame(() =>
@@ -137,34 +147,16 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    /// <summary>The store's side: the products, what this player owns, and the prices a test sets.</summary>
+    /// <summary>The store's side: the products with their prices, and what this player owns.</summary>
     public class StoreStandIn : IStoreController, IExtensionProvider, IGooglePlayStoreExtensions
     {
         internal IStoreListener listener;
         internal readonly ProductCollection products = new ProductCollection();
         internal readonly HashSet<string> owned = new HashSet<string>();
-        readonly Dictionary<string, (string text, decimal amount, string currency)> prices = new Dictionary<string, (string, decimal, string)>();
         bool payNext;
         int transactions;
 
-        ProductCollection IStoreController.products
-        {
-            get
-            {
-                foreach (var p in products.list.Where(p => prices.ContainsKey(p.definition.id)))
-                {
-                    var (text, amount, currency) = prices[p.definition.id];
-                    p.metadata.localizedPriceString = text;
-                    p.metadata.localizedPrice = amount;
-                    p.metadata.isoCurrencyCode = currency;
-                }
-                return products;
-            }
-        }
-
-        /// <summary>A test's call: the store shows this price for the product.</summary>
-        public static void SetPrice(string id, string text, decimal amount, string currency) =>
-            Engine.Service<StoreStandIn>().prices[id] = (text, amount, currency);
+        ProductCollection IStoreController.products => products;
 
         /// <summary>A test's call: the next purchase is paid.</summary>
         public static void PayNextPurchase() => Engine.Service<StoreStandIn>().payNext = true;

@@ -1,5 +1,6 @@
 // Stand-in for the device's local notifications (the Simple Android Notifications plug-in): a sent
-// notification is kept and logged, a cancelled one dropped; nothing reaches a device.
+// notification's id is kept in PlayerPrefs and the notification logged, a cancelled one dropped;
+// nothing reaches a device.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,28 +33,38 @@ namespace Assets.SimpleAndroidNotifications
 
     public class NotificationManager
     {
-        internal readonly Dictionary<int, NotificationParams> kept = new Dictionary<int, NotificationParams>();
+        const string KeptKey = "SimpleAndroidNotifications.scheduled";
 
-        internal static NotificationManager State => Engine.Service<NotificationManager>();
+        /// <summary>The scheduled ids, kept in PlayerPrefs as the plug-in keeps them.</summary>
+        internal static List<int> Kept() =>
+            PlayerPrefs.GetString(KeptKey).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+
+        static void Keep(IEnumerable<int> ids) => PlayerPrefs.SetString(KeptKey, string.Join(",", ids.Distinct().OrderBy(i => i)));
 
         public static int SendCustom(NotificationParams p)
         {
-            State.kept[p.Id] = p;
+            Keep(Kept().Append(p.Id));
             Debug.Log("Notification " + p.Id + " in " + p.Delay + ": " + p.Title + " " + p.Message);
             return p.Id;
         }
 
-        public static void Cancel(int id) => State.kept.Remove(id);
+        public static void Cancel(int id) => Keep(Kept().Where(i => i != id));
 
         public static NotificationCallback GetNotificationCallback() => null;
     }
 
     public class NotificationIdHandler
     {
-        int lastId;
+        const string LastIdKey = "SimpleAndroidNotifications.lastId";
 
-        public static int GetNotificationId() => ++Engine.Service<NotificationIdHandler>().lastId;
+        /// <summary>The next id after the last one given, across restarts: never one still scheduled.</summary>
+        public static int GetNotificationId()
+        {
+            int id = PlayerPrefs.GetInt(LastIdKey) + 1;
+            PlayerPrefs.SetInt(LastIdKey, id);
+            return id;
+        }
 
-        public static List<int> GetScheduledNotificaions() => NotificationManager.State.kept.Keys.OrderBy(i => i).ToList();
+        public static List<int> GetScheduledNotificaions() => NotificationManager.Kept();
     }
 }

@@ -28,6 +28,7 @@ public abstract class GameTest : IDisposable
         foreach (var p in statics) p.Key.SetValue(null, p.Value);
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
         Environment.SetEnvironmentVariable("DDNA_ENGAGE_FILE", null);
+        Environment.SetEnvironmentVariable("STORE_PRICES_FILE", null);
         Engine.Reset();
         Console.SetOut(log);
     }

@@ -5,7 +5,7 @@ using Xunit;
 public class NotificationTests : GameTest
 {
     [Fact]
-    public void AcceptedReminderSchedulesTwentyAndReplacesThemLater()
+    public void AcceptedReminderSchedulesTwentyAndReplacesThemLaterAcrossRestarts()
     {
         StartAtMenu();
         Run("call LocalPush ScheduleNotification FreeGift");
@@ -23,6 +23,14 @@ public class NotificationTests : GameTest
         Assert.Null(Engine.Find("Reminder(Clone)"));
         Assert.Equal(21, NotificationIdHandler.GetScheduledNotificaions()[0]);
         Assert.Equal(20, NotificationIdHandler.GetScheduledNotificaions().Count);
+
+        Run("call LocalPush ScheduleNotification DailyReward", "frames 1");
+        StartAtMenu();
+        Run("call LocalPush ScheduleNotification FreeGift", "frames 1");
+        Assert.Equal(40, NotificationIdHandler.GetScheduledNotificaions().Count);
+        Assert.Equal(41, NotificationIdHandler.GetScheduledNotificaions()[0]);
+        Assert.StartsWith("41|42|", PlayerPrefs.GetString("LocalPush.dailyRewardId"));
+        Assert.StartsWith("61|62|", PlayerPrefs.GetString("LocalPush.freeGiftId"));
     }
 
     [Fact]

@@ -13,15 +13,24 @@ public class PrizeMachineTests : GameTest
         Run("call MainMenu ActivateEvent 1 0", "call PrizeMachine Activate");
         Assert.Equal(150, Storage.GetMoneyBalance());
         Assert.Equal("prizedevise", Get<Animator>("PrizeMachine/Machine").playedState);
+        Assert.False(Active("PrizeMachine/Spin"));
+        Assert.False(Active("Shop/Back"));
+        Run("key Escape");
+        Assert.True(Active("PrizeMachine"));
 
         Run("call PrizeMachine Deactivate", "wait 0.6");
         Assert.True(Characters.current.GetIfPurchaced(2));
         Assert.True(Storage.IfItemPurchased("com.dorverel.zcmc.actionhero"));
         Assert.Equal(new[] { "b0", "c3", "b3" }, PlayerPrefsX.GetStringArray("prizeMachineListString"));
+        Assert.True(Active("PrizeMachine/Spin"));
+        Assert.True(Active("Shop/Back"));
 
         Run("call PrizeMachine Activate", "call PrizeMachine Deactivate", "wait 0.6");
         Assert.Equal(50 + 200, Storage.GetMoneyBalance());
         Assert.Equal(new[] { "c3", "b3" }, PlayerPrefsX.GetStringArray("prizeMachineListString"));
+        Run("key Escape");
+        Assert.False(Active("PrizeMachine"));
+        Assert.True(Active("MainMenu"));
     }
 
     [Fact]

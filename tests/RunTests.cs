@@ -86,9 +86,10 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void ZombieWalksTakesDamageDiesAndCatches()
+    public void ZombieWalksTakesDamageDiesAndCatchesToEndTheRun()
     {
-        StartAtMenu();
+        PlayerPrefs.SetInt("currentGameoverCounts", 99);
+        StartRun();
         Run("call Zombie SetVariables 2 0.5", "trigger Zombie StartTrigger", "wait 0.4");
         Assert.Equal(30f, Position("Zombie").z);
         Run("wait 1.1");
@@ -113,6 +114,53 @@ public class RunTests : GameTest
         Run("call Zombie2 SetVariables 2 0", "trigger Zombie2 StartTrigger", "frames 2", "trigger Zombie2 Player");
         Assert.True(Get<Animator>("Zombie2").IsTriggerSet("catch"));
         Assert.Equal(Vector3.zero, Get<Rigidbody>("Zombie2").velocity);
+
+        Assert.Equal(GameManager.GameMenu.GameOver, GameManager.current.GetCurrentGameMenu());
+        Assert.Contains("DDNA: event missionFailed {missionName: Level 1", log.ToString());
+        Assert.Equal(1, PlayerPrefs.GetInt("freePlayerStartEventCounter"));
+        Assert.NotNull(Engine.Find("RateUS(Clone)"));
+        Assert.Equal("1", Text("GameOver/BestScore"));
+        Assert.True(Active("GameOver/NewBest"));
+        Assert.Same(Engine.Find("GameOver/Play"), GuiManager.current.GetEventSystem().currentSelectedGameObject);
+        Assert.False(Get<Camera>("MainCamera").orthographic);
+        float z = Position("Player").z;
+        Run("wait 1", "swipe left");
+        Assert.Equal(z, Position("Player").z);
+        Assert.Equal(0f, Position("Player").x);
+    }
+
+    [Fact]
+    public void PlayAfterTheCatchStartsCleanAndARushKills()
+    {
+        StartRun();
+        Run("trigger Player Enemy", "wait 1");
+        Assert.True(Active("GameOver"));
+        Assert.False(Active("GameOver/NewBest"));
+        Run("call GameOver/Play Invoke");
+        Assert.False(Active("GameOver"));
+        Assert.Equal(GameManager.GameMenu.Run, GameManager.current.GetCurrentGameMenu());
+        Assert.True(Get<Camera>("MainCamera").orthographic);
+        Assert.InRange((Position("MainCamera") - new Vector3(4, 20, -10)).magnitude, 0f, 0.5f);
+        Assert.Equal(0, GameManager.current.score);
+        Run("swipe left");
+        Assert.Equal(-3f, Position("Player").x);
+        Assert.InRange(Position("Player").z, 0f, 1f);
+
+        Run("trigger Rush Player", "trigger Zombie2 PlayerRush", "wait 1");
+        Assert.True(Get<Animator>("Zombie2").IsTriggerSet("death"));
+        Assert.Equal(GameManager.GameMenu.Run, GameManager.current.GetCurrentGameMenu());
+    }
+
+    [Fact]
+    public void PauseResumes()
+    {
+        StartRun();
+        Run("key Escape");
+        Assert.Equal(0f, Time.timeScale);
+        Run("call PauseWindow/Resume Invoke", "swipe left");
+        Assert.False(Active("PauseWindow"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(-3f, Position("Player").x);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -8,10 +9,13 @@ public class ShopTests : GameTest
     static bool ShopButtonsOn() => Array.TrueForAll(Shop.current.buttons, b => b.interactable);
 
     [Fact]
-    public void CharactersAreSelectedPricedRentedAndBought()
+    public void CharactersAreSelectedPricedRentedForRunsAndBought()
     {
+        var prices = Path.Combine(Path.GetTempPath(), "prices-" + Guid.NewGuid() + ".json");
+        File.WriteAllText(prices, "{\"com.dorverel.zcmc.grandma\": {\"text\": \"$0.99\", \"amount\": 0.99, \"currency\": \"USD\"}}");
+        Environment.SetEnvironmentVariable("STORE_PRICES_FILE", prices);
         Start();
-        StoreStandIn.SetPrice("com.dorverel.zcmc.grandma", "$0.99", 0.99m, "USD");
+        File.Delete(prices);
         Run("tap", "frames 2", "call Characters SelectChar 1");
         Assert.Equal(1, PlayerPrefs.GetInt("currentCharacter"));
         Assert.Equal("$0.99", Characters.current.GetCharCost(3));
@@ -21,9 +25,9 @@ public class ShopTests : GameTest
         Assert.Equal(3, Characters.current.GetCharacterForRent());
         Characters.current.RentCharacter(3);
         Assert.Equal(3, Characters.current.GetCurrentChar());
-        Characters.current.IncRentCount();
+        Run("call Canvas RestartGame");
         Assert.True(Characters.current.GetIfrentedCharacterEventExist());
-        Characters.current.IncRentCount();
+        Run("call Canvas RestartGame");
         Assert.False(Characters.current.GetIfrentedCharacterEventExist());
         Assert.Equal(1, Characters.current.GetCurrentChar());
 

@@ -95,11 +95,21 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
 
-        public bool isPlaying { get; private set; }
+        AudioClip playing;
 
-        public void Play() => isPlaying = clip != null;
+        public bool isPlaying => playing != null;
 
-        public void Stop() => isPlaying = false;
+        public void Play()
+        {
+            playing = clip;
+            if (clip != null) Debug.Log("Play " + clip.name + " at volume " + volume);
+        }
+
+        public void Stop()
+        {
+            if (playing != null) Debug.Log("Stop " + playing.name + " at volume " + volume);
+            playing = null;
+        }
 
         public void PlayOneShot(AudioClip oneShot)
         {

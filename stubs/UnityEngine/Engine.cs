@@ -352,8 +352,9 @@ namespace UnityEngine
             for (int i = 0; i < count; i++) Frame();
         }
 
-        /// <summary>The physics engine's contact: the object's scripts get OnTriggerEnter from a
-        /// collider on an object with the given tag.</summary>
+        /// <summary>The physics engine's contact between the object and a collider on an object with
+        /// the given tag: the scripts of each get OnTriggerEnter with the other's collider. A
+        /// disabled collider on either side makes no contact.</summary>
         public static void Trigger(GameObject target, string otherTag)
         {
             var col = target.GetComponent<Collider>();
@@ -364,8 +365,16 @@ namespace UnityEngine
                 other = new GameObject(otherTag, false) { tag = otherTag };
                 other.AddComponent<BoxCollider>();
             }
-            foreach (var b in target.components.OfType<MonoBehaviour>().Where(b => b.isOn).ToList())
-                Call(b, "OnTriggerEnter", other.GetComponent<Collider>());
+            var otherCol = other.GetComponent<Collider>();
+            if (!otherCol.enabled) return;
+            TriggerEnter(target, otherCol);
+            if (col != null) TriggerEnter(other, col);
+        }
+
+        static void TriggerEnter(GameObject go, Collider other)
+        {
+            foreach (var b in go.components.OfType<MonoBehaviour>().Where(b => b.isOn).ToList())
+                Call(b, "OnTriggerEnter", other);
         }
 
         /// <summary>The application loses or regains focus.</summary>

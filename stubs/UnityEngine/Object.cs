@@ -202,6 +202,8 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value);
         }
 
+        public Vector3 forward => rotation * Vector3.forward;
+
         public void Rotate(float xAngle, float yAngle, float zAngle) => rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
