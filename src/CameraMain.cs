@@ -267,12 +267,10 @@ public class CameraMain : MonoBehaviour
        print("direction * ZoomDistance;"+direction);
        desiredPosition = zoomtarget.position-direction;
        // The height is fixed whatever the target's height.
-       desiredPosition.y=-4f;
+       desiredPosition.y=4f;
 
         print("desiredPosition targ-direction"+desiredPosition);
 
-        // The whole position is negated before use as the goal.
-        desiredPosition=-desiredPosition;
         print("Start desiredPosition "+desiredPosition);
 
         // Zoom needs perspective; Reset and ResetContinue switch back to orthographic.

@@ -539,7 +539,10 @@ public class Characters : MonoBehaviour
 		}
 		
 		// Ends whatever rental is active, even if it is for a different character.
-		UnRentCharacter();
+		if (currentRent >= 0 && characters[currentRent].rented)
+		{
+			UnRentCharacter();
+		}
 
 		characters[pos].purchased = true;
 		characters[pos].rented = false;

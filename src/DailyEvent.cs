@@ -79,7 +79,7 @@ public class DailyEvent : MonoBehaviour
                     if (timeSpan.TotalMinutes <= 1)
                         secondPartText = "01" + LanguageManager.current.eventText[num, 1];
                     else
-                        secondPartText = timeSpan.Hours.ToString() + timeSpan.Minutes.ToString() + LanguageManager.current.eventText[num, 1];
+                        secondPartText = timeSpan.Hours.ToString() + ":" + timeSpan.Minutes.ToString("00") + LanguageManager.current.eventText[num, 1];
 
                     _text.text = firstPartText + secondPartText;
                     Vector3 p = _text.GetComponent<RectTransform>().localPosition;

@@ -93,11 +93,18 @@ public class DeltaDNAManager : MonoBehaviour
         AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         
-        AndroidJavaClass AdvertisingIdClientClass = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
-        AndroidJavaObject advertisingInfoClass = AdvertisingIdClientClass.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", currentActivity);
-        string ThumbAdvID = advertisingInfoClass.Call<string>("getId").ToString();
-        
-        thumbAdvID = ThumbAdvID;
+        // Without the ad-id service, or without an id, thumbAdvID stays "Empty".
+        try
+        {
+            AndroidJavaClass AdvertisingIdClientClass = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
+            AndroidJavaObject advertisingInfoClass = AdvertisingIdClientClass.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", currentActivity);
+            string ThumbAdvID = advertisingInfoClass?.Call<string>("getId");
+
+            thumbAdvID = ThumbAdvID ?? thumbAdvID;
+        }
+        catch (Exception)
+        {
+        }
         
         // androidRegistrationID is still "Empty" here, since nothing in this class assigns it.
         GameEvent e = new GameEvent("gameStarted")

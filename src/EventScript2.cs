@@ -79,9 +79,9 @@ public class EventScript2 : MonoBehaviour
 						secondPartText = "01" + LanguageManager.current.eventText[num,1];
 						break;
 					}
-					// Hours and minutes are joined with no separator. For example, 2 h 5 min gives
-					// "25", then the suffix.
-					secondPartText = timeLeft.Hours.ToString() + timeLeft.Minutes.ToString() + LanguageManager.current.eventText[num,1];
+					// Hours and minutes are joined by a colon. For example, 2 h 5 min gives "2:05",
+					// then the suffix.
+					secondPartText = timeLeft.Hours.ToString() + ":" + timeLeft.Minutes.ToString("00") + LanguageManager.current.eventText[num,1];
 				}			
 				break;
 				

@@ -34,9 +34,7 @@ public class FollowCamera
                 // Axes within the margin of 0.1 snap to the offset position instead of easing.
                 if(Mathf.Abs(transform.position.x-newCamerapPosX)>margin)
                 {
-                    // x uses the inverse of m_DampTime while y and z multiply by it, so only the
-                    // default of 1 makes them equal.
-                    newCamerapPosX = Mathf.Lerp(transform.position.x, newCamerapPosX, 1/m_DampTime * Time.deltaTime);
+                    newCamerapPosX = Mathf.Lerp(transform.position.x, newCamerapPosX, m_DampTime * Time.deltaTime);
                 }
 
                 if(Mathf.Abs(transform.position.y-newCamerapPosY)>margin)

@@ -116,6 +116,7 @@ public class InputControl : MonoBehaviour {
 					}
 				break;
 			case TouchPhase.Ended:
+			case TouchPhase.Canceled:
 				pressed = false;
 				break;
 				}
@@ -163,6 +164,7 @@ public class InputControl : MonoBehaviour {
 				}
 			break;
 		case TouchPhase.Ended:
+		case TouchPhase.Canceled:
 			if (pressed) {
 				pressed = false;
 				PlayerController.current.SetPlayerToStartXPosition ();

@@ -148,9 +148,7 @@ public class LanguageManager : MonoBehaviour {
 		// Resources.Load returns null when the path does not exist.
 		mainFont = Resources.Load("Fonts/RusDoich") as Font;
 
-		// This loads the English remove-ads sprites. All other label assets in this method use the
-		// _RU suffix.
-		noAds = Resources.LoadAll<Sprite>("label/remove_ads_EN");
+		noAds = Resources.LoadAll<Sprite>("label/remove_ads_RU");
 		restoreIAPS = Resources.LoadAll<Sprite>("label/restore_iaps_RU");
 		howToPlay = Resources.LoadAll<Sprite>("label/how_to_play_RU");
 		continueImage = Resources.Load<Sprite>("label/continue_RU");
@@ -256,7 +254,7 @@ public class LanguageManager : MonoBehaviour {
 		
 		// This row and row 7 hold the same message. Here "\n" moves the countdown onto its own
 		// line.
-		eventText [3, 0] = "Next daily reward\nafter";
+		eventText [3, 0] = "Next daily reward\nafter ";
 		eventText [3, 1] = "";
 		eventText [3, 2] = "Get daily reward";
 
@@ -446,10 +444,8 @@ public class LanguageManager : MonoBehaviour {
 		GOmainWorldBestText = Resources.Load<Sprite>("label/world_gamover_ES");
 		LevelCompleteText2 = Resources.Load<Sprite>("label/complete_complete_ES");
 		LevelCompleteText1 = Resources.Load<Sprite>("label/level_complete_ES");
-		// These two loads use the English new-best-score sprites. The other labels in this method
-		// use the ES suffix.
-		NewBestScoreText1 = Resources.Load<Sprite>("label/new_best_score1_EN");
-		NewBestScoreText2 = Resources.Load<Sprite>("label/new_best_score2_EN");
+		NewBestScoreText1 = Resources.Load<Sprite>("label/new_best_score1_ES");
+		NewBestScoreText2 = Resources.Load<Sprite>("label/new_best_score2_ES");
 
 		eventText [0, 0] = "Gana monedas";
 		eventText [0, 1] = "";

@@ -202,10 +202,10 @@ public class LocalPush : MonoBehaviour {
 
 			if (i < 1) {
 				timeSpan = timeSpan.Add(TimeSpan.FromDays(1));
-			} else {
-				timeSpan = timeSpan.Add(TimeSpan.FromDays(7));
 				// After the first notification the message switches to the day variant.
 				text = textDay;
+			} else {
+				timeSpan = timeSpan.Add(TimeSpan.FromDays(7));
 			}
 
 

@@ -12,7 +12,7 @@ public class LanguageTests : GameTest
         Run("tap", "frames 2");
         Assert.Equal("RusDoich", LanguageManager.current.mainFont.name);
         Assert.Equal("level_RU", Get<Image>("GameCanvas/LevelImage").sprite.name);
-        Assert.Equal("remove_ads_EN", LanguageManager.current.noAds[0].name);
+        Assert.Equal("remove_ads_RU", LanguageManager.current.noAds[0].name);
         Assert.Equal("Бесплатный подарок", Text("2FreeGift(Clone)/_text"));
         Assert.Equal("RusDoich", Get<Text>("2FreeGift(Clone)/_text").font.name);
         Assert.Equal("Бабушка", Characters.current.GetCharName(3));

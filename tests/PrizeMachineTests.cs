@@ -10,6 +10,7 @@ public class PrizeMachineTests : GameTest
         PlayerPrefs.SetInt("moneyBalance", 250);
         PlayerPrefs.Save();
         StartAtMenu();
+        Run("call Characters SelectChar 1", "call Characters CalculateRentAvalible");
         Run("call MainMenu ActivateEvent 1 0", "call PrizeMachine Activate");
         Assert.Equal(150, Storage.GetMoneyBalance());
         Assert.Equal("prizedevise", Get<Animator>("PrizeMachine/Machine").playedState);
@@ -21,6 +22,7 @@ public class PrizeMachineTests : GameTest
         Run("call PrizeMachine Deactivate", "wait 0.6");
         Assert.True(Characters.current.GetIfPurchaced(2));
         Assert.True(Storage.IfItemPurchased("com.dorverel.zcmc.actionhero"));
+        Assert.Equal(1, Characters.current.GetCurrentChar());
         Assert.Equal(new[] { "b0", "c3", "b3" }, PlayerPrefsX.GetStringArray("prizeMachineListString"));
         Assert.True(Active("PrizeMachine/Spin"));
         Assert.True(Active("Shop/Back"));

@@ -125,6 +125,7 @@ public class RunTests : GameTest
         Assert.False(Get<Camera>("MainCamera").orthographic);
         float z = Position("Player").z;
         Run("wait 1", "swipe left");
+        Assert.InRange((Position("MainCamera") - (Position("Zombie2") + new Vector3(0, 4, 8))).magnitude, 0f, 0.5f);
         Assert.Equal(z, Position("Player").z);
         Assert.Equal(0f, Position("Player").x);
     }
