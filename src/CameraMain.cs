@@ -258,7 +258,6 @@ public class CameraMain : MonoBehaviour
     /// </summary>
     public void ZoomCamera(Transform targ,Vector3 direction)
     {
-        zoomtarget=null;
         zoomtarget=targ;
         print("targ "+targ.position);
         print("direction "+direction);

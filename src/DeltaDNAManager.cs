@@ -98,9 +98,7 @@ public class DeltaDNAManager : MonoBehaviour
         {
             AndroidJavaClass AdvertisingIdClientClass = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
             AndroidJavaObject advertisingInfoClass = AdvertisingIdClientClass.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", currentActivity);
-            string ThumbAdvID = advertisingInfoClass?.Call<string>("getId");
-
-            thumbAdvID = ThumbAdvID ?? thumbAdvID;
+            thumbAdvID = advertisingInfoClass?.Call<string>("getId") ?? thumbAdvID;
         }
         catch (Exception)
         {
@@ -470,9 +468,7 @@ public class DeltaDNAManager : MonoBehaviour
     
     void DebugStats()
     {
-        string str = string.Empty;
-        
-        str += "checkpointFrequency " + checkpointFrequency 
+        string str = "checkpointFrequency " + checkpointFrequency 
             + "\n adsFrequency " + adsFrequency 
             + "\n adsCooldown " + adsCooldown 
             + "\n bannerAdsFlag " + bannerAdsFlag;

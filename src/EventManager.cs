@@ -99,12 +99,9 @@ public class EventManager : MonoBehaviour
 
     private void CheckEvents()
     {
-        eventList = null;
         eventList = new List<EventsList>();
-        eventListPriority2 = null;
         eventListPriority2 = new List<EventsList>();
 
-        InstantiatedEventList = null;
         InstantiatedEventList = new List<GameObject>();
 		// The rented-character offer (8) or player-gift offer (4) is shown alone, replacing the
 		// normal set.

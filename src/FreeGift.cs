@@ -94,9 +94,7 @@ public class FreeGift : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        dailyRewardList = new int[GlobalVariable.DialyRewardList.GetLength(0)];
-        // The allocated array is replaced at once by the shared GlobalVariable array, so this
-        // field and DialyRewardList refer to the same array.
+        // This field and DialyRewardList refer to the same array.
         dailyRewardList = GlobalVariable.DialyRewardList;
     }
 
@@ -184,7 +182,7 @@ public class FreeGift : MonoBehaviour
             CancelInvoke();
             Invoke("ShowPlay", 0.5f);
         }
-        coinCountText.text = string.Empty + valToAddCoins.ToString();
+        coinCountText.text = valToAddCoins.ToString();
     }
 
 

@@ -16,9 +16,8 @@ public class JsonTest : MonoBehaviour {
 		string transactionReceiptSignature = string.Empty;
 		
 		//JSON String to Dictionary
-		 var dict = new Dictionary<string, object>();
 		 // Deserialize returns null on malformed input, which would make the loop throw.
-		 dict = Json.Deserialize(res) as Dictionary<string, object>;
+		 var dict = Json.Deserialize(res) as Dictionary<string, object>;
 		foreach (var value in dict) {
 			Debug.Log (value.Key + " " + value.Value);
 		}

@@ -175,15 +175,13 @@ public class LocalPush : MonoBehaviour {
 		// days, e.g. tm=60 gives 1 h, 1 d 1 h, 8 d 1 h.
 		for (int i = 0; i < 20; i++) {
 
-			string generatedData = string.Empty + DateTime.Now.Add(timeSpan) + " " + i;
-
-			string Id = id;
+			string generatedData = DateTime.Now.Add(timeSpan) + " " + i;
 
 			var notificationParams = new NotificationParams
 			{
 				Id = NotificationIdHandler.GetNotificationId(),
 				Delay = timeSpan,
-				Title = Id,
+				Title = id,
 				Message = text,
 				Ticker = "Ticker",
 				Sound = true,

@@ -298,7 +298,6 @@ public class PrizeMachine : MonoBehaviour
     public void SavePrizeMachineList()
     {
 
-        prizeMachineListString = null;
         prizeMachineListString = new string[prizeMachineList.Count];
 
         for (int n = 0; n < prizeMachineList.Count; n++)
