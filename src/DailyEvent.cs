@@ -85,8 +85,8 @@ public class DailyEvent : MonoBehaviour
                     Vector3 p = _text.GetComponent<RectTransform>().localPosition;
                     p.x = 0f;
                     _text.GetComponent<RectTransform>().localPosition = p;
-                    // Widens the label to 2 * 350 + 700 = 1400 and keeps its current height.
-                    _text.GetComponent<RectTransform>().sizeDelta = new Vector2(2 * 350 + 700, _text.GetComponent<RectTransform>().rect.height);
+                    // Widens the label to 1400 and keeps its current height.
+                    _text.GetComponent<RectTransform>().sizeDelta = new Vector2(1400, _text.GetComponent<RectTransform>().rect.height);
                     _button.gameObject.SetActive(false);
 
                     break;
@@ -102,7 +102,7 @@ public class DailyEvent : MonoBehaviour
                     Vector3 pos = _text.GetComponent<RectTransform>().localPosition;
                     pos.x = 0f;
                     _text.GetComponent<RectTransform>().localPosition = pos;
-                    _text.GetComponent<RectTransform>().sizeDelta = new Vector2(2 * 350 + 700, _text.GetComponent<RectTransform>().rect.height);
+                    _text.GetComponent<RectTransform>().sizeDelta = new Vector2(1400, _text.GetComponent<RectTransform>().rect.height);
                     _button.gameObject.SetActive(false);
                     break;
             }

@@ -120,7 +120,7 @@ public class EnemyHealth : MonoBehaviour
     {
          ObjectPool.current.GetPooledObject(4,0,transform.position,Vector3.zero);
         // Parked at the origin instead of disabled; motion is cleared so the pooled body rests.
-        gameObject.transform.position=new Vector3(0f,0,0f);
+        gameObject.transform.position=Vector3.zero;
         
         if(anim != null)
         {
@@ -135,7 +135,7 @@ public class EnemyHealth : MonoBehaviour
         rgb.velocity=Vector3.zero;
          rgb.angularVelocity=Vector3.zero;
 
-           rgb.rotation=Quaternion.Euler(0,0,0);
+           rgb.rotation=Quaternion.identity;
        
     }
 
