@@ -135,18 +135,18 @@ public class EventManager : MonoBehaviour
 					}
 					else
 					{
-						SetSecondsyEvents();
+						SetSecondaryEvents();
 					}
 				}
 				else
 				{
-					SetSecondsyEvents();
+					SetSecondaryEvents();
 				}
 			}			
 		}
 		else
 		{
-			SetSecondsyEvents();				
+			SetSecondaryEvents();				
 		}
         for (int i = 0; i < eventListPriority2.Count; i++)
         {
@@ -161,7 +161,7 @@ public class EventManager : MonoBehaviour
         }
     }
 
-    private void SetSecondsyEvents()
+    private void SetSecondaryEvents()
     {
         if (AdsManager.current.EventRewardedVideoAvalible())
         {

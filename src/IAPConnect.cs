@@ -25,10 +25,10 @@ public class IAPConnect : MonoBehaviour {
         }
         // The purchase begins half a second after the dialog appears. Without a manager, nothing
         // is invoked and the dialog stays until closed.
-        if (IAPManager.current != null) { Invoke("Procees", 0.5f); }
+        if (IAPManager.current != null) { Invoke("Proceed", 0.5f); }
     }
 
-    void Procees() {
+    void Proceed() {
         IAPManager.current.ProceedBuyMyItem();
     }
 

@@ -92,33 +92,33 @@ public class PrizeMachine : MonoBehaviour
             for (int k = 0; k < prizeMachineListString.Length; k++)
             {
 
-                string szStr = prizeMachineListString[k];
-                PrizeMachineList lbl = new PrizeMachineList();
+                string saved = prizeMachineListString[k];
+                PrizeMachineList entry = new PrizeMachineList();
 
-                if (szStr.StartsWith("c"))
+                if (saved.StartsWith("c"))
                 {
 
                     // Text after the prefix is the pos value; a value that is not a number makes
                     // int.Parse throw and stops the load.
-                    int num = int.Parse(szStr.Substring(1, szStr.Length - 1));
-                    lbl.characters = Characters.current.GetObjectByPosition(num);
+                    int num = int.Parse(saved.Substring(1, saved.Length - 1));
+                    entry.characters = Characters.current.GetObjectByPosition(num);
                     // Characters that can't be found are skipped, but bonuses are added without
                     // this check.
-                    if (lbl.characters != null)
+                    if (entry.characters != null)
                     {
-                        prizeMachineList.Add(lbl);
+                        prizeMachineList.Add(entry);
                     }
 
 
                 }
                 else
-                if (szStr.StartsWith("b"))
+                if (saved.StartsWith("b"))
                 {
 
-                    int num = int.Parse(szStr.Substring(1, szStr.Length - 1));
-                    lbl.bonus = BonusShop.current.GetObjectByPosition(num);
+                    int num = int.Parse(saved.Substring(1, saved.Length - 1));
+                    entry.bonus = BonusShop.current.GetObjectByPosition(num);
 
-                    prizeMachineList.Add(lbl);
+                    prizeMachineList.Add(entry);
                 }
             }
             // Writes the queue back so skipped entries are gone from storage too.
