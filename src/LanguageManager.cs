@@ -89,8 +89,8 @@ public class LanguageManager : MonoBehaviour {
 		// English.
 		sysLanguage = Application.systemLanguage.ToString();
 
-		// The forced choice replaces the device language, so it runs after line 67. It has no
-		// break, which means every flagged entry overwrites the one before it.
+		// The forced choice replaces the device language, so it runs after the device language is
+		// read. It has no break, which means every flagged entry overwrites the one before it.
 		for(int i=0; i < forceLanguage.GetLength(0); i++){
 			if(forceLanguage[i].force == true){
 				// This value must use the same spelling as a case below, for example "Japanese".
